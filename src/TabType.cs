@@ -1,0 +1,8 @@
+namespace KonobaLib
+{
+    public enum TabType
+    {
+        CustomTab,
+        ItemTab
+    }
+}

@@ -1,0 +1,52 @@
+using System.Data.Entity;
+using KonobaLib;
+using SqlServerStandIn;
+using Xunit;
+
+public class DataTests
+{
+    static DataTests() => DbConfiguration.SetConfiguration(new StandInConfiguration());
+
+    public DataTests() => Data.SetConnectionString(FreshDatabase());
+
+    static string FreshDatabase()
+    {
+        var file = Path.GetTempFileName();
+        StandInConfiguration.CreateDatabase(file);
+        return "Data Source=" + file;
+    }
+
+    [Fact]
+    public void CustomTabsAreAddedAndFoundByIDOrGiveAnEmptyTab()
+    {
+        Data.AddCustomTab("About", "About.ascx");
+        Data.AddCustomTab("Contact", "Contact.ascx");
+        var tab = Data.GetTabByID(1);
+        Assert.Equal(("About", TabType.CustomTab, "About.ascx"), (tab.TabName, tab.TabType, tab.ASCXPath));
+        Assert.Null(Data.GetTabByID(3).TabName);
+    }
+
+    [Fact]
+    public void RemoveTabDeletesOnlyThatTab()
+    {
+        Data.AddCustomTab("About", "About.ascx");
+        Data.AddCustomTab("Contact", "Contact.ascx");
+        Data.RemoveTab(1);
+        Assert.Equal("Contact", Data.GetTabs().Single().TabName);
+    }
+
+    [Fact]
+    public void UsersAreAddedAndListed()
+    {
+        Data.AddUser("ana", "secret", true);
+        Assert.Equal(("ana", "secret", true), Data.GetUsers().Select(u => (u.Username, u.Password, u.IsAdmin)).Single());
+    }
+
+    [Fact]
+    public void SetConnectionStringMovesDataToAnotherDatabase()
+    {
+        Data.AddCustomTab("About", "About.ascx");
+        Data.SetConnectionString(FreshDatabase());
+        Assert.Empty(Data.GetTabs());
+    }
+}

@@ -69,14 +69,15 @@ namespace KonobaLib
         {
             using(DatabaseContext db = new DatabaseContext(Database.Default.DatabaseContext))
             {
-                foreach (var item in TabItems)
-                {
-                    db.TabItems.Add(item);
-                    db.SaveChanges();
-                }
                 var myTab = new Tab { TabName = Name, TabType = TabType.ItemTab };
                 db.Tabs.Add(myTab);
                 db.SaveChanges();
+                foreach (var item in TabItems)
+                {
+                    item.TabItemTabID = myTab.TabID;
+                    db.TabItems.Add(item);
+                    db.SaveChanges();
+                }
             }
         }
 

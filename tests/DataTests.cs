@@ -36,6 +36,19 @@ public class DataTests
     }
 
     [Fact]
+    public void ItemsTabHoldsCopiesOfCatalogItemsAndLeavesTheCatalogAlone()
+    {
+        Data.AddTabItem("Soup", "Soup.ascx", "soup.png");
+        Data.AddTabItem("Fish", "Fish.ascx", "fish.png");
+        Data.AddItemsTab("Menu", Data.GetTabItems());
+        Assert.Equal(TabType.ItemTab, Data.GetTabByID(1).TabType);
+        Assert.Equal(new[] { "Soup", "Fish" }, Data.GetTabItemsByTabID(1).Select(i => i.TabItemName));
+        Assert.Equal(new[] { "Soup", "Fish" }, Data.GetTabItems().Select(i => i.TabItemName));
+        var fish = Data.GetTabItemByName("Fish");
+        Assert.Equal((2, "fish.png"), (fish.TabItemID, fish.TabItemImagePath));
+    }
+
+    [Fact]
     public void UsersAreAddedAndListed()
     {
         Data.AddUser("ana", "secret", true);

@@ -21,6 +21,7 @@ Show("GetTabByID(2)", [Data.GetTabByID(2).TabName]);
 Show("GetTabItemsByTabID(2)", Data.GetTabItemsByTabID(2).Select(Item));
 Show("GetTabItems", Data.GetTabItems().Select(Item));
 Show("GetTabItemByName(Squid)", [Data.GetTabItemByName("Squid").TabItemImagePath]);
+Show("SearchItem(soup)", Data.SearchItem("soup").Select(Item));
 Show("GetUsers", Data.GetUsers().Select(u => (u.Username, u.IsAdmin)));
 Data.RemoveTab(1);
 Show("GetTabs after RemoveTab(1)", Data.GetTabs().Select(t => t.TabName));

@@ -153,6 +153,14 @@ namespace KonobaLib
             }
             return FindTabItem;
         }
+
+        public static List<TabItem> SearchItem(string search)
+        {
+            using (DatabaseContext db = new DatabaseContext(Database.Default.DatabaseContext))
+            {
+                return db.SearchItem(search);
+            }
+        }
     
         
     }

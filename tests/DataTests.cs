@@ -49,6 +49,16 @@ public class DataTests
     }
 
     [Fact]
+    public void SearchFindsCatalogItemsWhoseNamesHoldTheText()
+    {
+        Data.AddTabItem("Fish soup", "Soup.ascx", "soup.png");
+        Data.AddTabItem("Squid", "Squid.ascx", "squid.png");
+        Data.AddItemsTab("Menu", Data.GetTabItems());
+        Assert.Equal(1, Data.SearchItem("soup").Single().TabItemID);
+        Assert.Equal(2, Data.SearchItem("").Count);
+    }
+
+    [Fact]
     public void UsersAreAddedAndListed()
     {
         Data.AddUser("ana", "secret", true);

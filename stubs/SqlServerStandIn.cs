@@ -55,16 +55,16 @@ public class StandInConfiguration : DbConfiguration, IDbConnectionFactory
 
 class Services : DbProviderServices
 {
-    protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree) => new Definition(tree);
+    protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest manifest, DbCommandTree tree) => new Definition(SqlProviderServices.Instance.CreateCommandDefinition(tree));
     protected override string GetDbProviderManifestToken(DbConnection connection) => "2008";
-    protected override DbProviderManifest GetDbProviderManifest(string token) => SqlProviderServices.Instance.GetProviderManifest("2008");
+    protected override DbProviderManifest GetDbProviderManifest(string token) => SqlProviderServices.Instance.GetProviderManifest(token);
 }
 
-class Definition(DbCommandTree tree) : DbCommandDefinition
+class Definition(DbCommandDefinition definition) : DbCommandDefinition
 {
     public override DbCommand CreateCommand()
     {
-        var sql = SqlProviderServices.Instance.CreateCommandDefinition(tree).CreateCommand();
+        var sql = definition.CreateCommand();
         var command = new SqliteCommand(sql.CommandText);
         foreach (DbParameter parameter in sql.Parameters)
             command.Parameters.AddWithValue(parameter.ParameterName, parameter.Value);

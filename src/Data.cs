@@ -34,7 +34,6 @@ namespace KonobaLib
 
         public static List<TabItem> GetTabItemsByTabID(int TabID) 
         {
-            List<TabItem> tabItems = new List<TabItem>();
             using (DatabaseContext db = new DatabaseContext(Database.Default.DatabaseContext))
             {
                 //find all the tabitems from tabitems table by tabid
@@ -98,7 +97,7 @@ namespace KonobaLib
         {
             using (DatabaseContext db = new DatabaseContext(Database.Default.DatabaseContext))
             {
-                var test = db.Database.ExecuteSqlCommand("DELETE FROM [dbo].[Tabs] WHERE [TabID]={0}", TabId);
+                db.Database.ExecuteSqlCommand("DELETE FROM [dbo].[Tabs] WHERE [TabID]={0}", TabId);
             }
         }
 

@@ -141,12 +141,12 @@ namespace KonobaLib
             TabItem FindTabItem = new TabItem();
             using (DatabaseContext db = new DatabaseContext(Database.Default.DatabaseContext))
             {
-                foreach (TabItem TabItems in db.TabItems)
+                foreach (TabItem tabItem in db.TabItems)
                 {
-                    if(TabItems.TabItemName == Name)
+                    if(tabItem.TabItemName == Name)
                     {
-                        if(TabItems.TabItemTabID==0)
-                        FindTabItem = TabItems; 
+                        if(tabItem.TabItemTabID==0)
+                        FindTabItem = tabItem; 
                     }
                 }
             }

@@ -30,7 +30,7 @@ public class StandInConfiguration : DbConfiguration, IDbConnectionFactory
         using var connection = new SqliteConnection("Data Source=" + file);
         connection.Open();
         Command(connection, "CREATE TABLE StandInProcedures (Name, Body)").ExecuteNonQuery();
-        var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "KonobaLib.sql")).Replace(" IDENTITY", "");
+        var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "KonobaLib.sql")).Replace("IDENTITY PRIMARY KEY", "PRIMARY KEY AUTOINCREMENT");
         foreach (var batch in Regex.Split(Translate(script), @"^GO\s*$", RegexOptions.Multiline))
         {
             var procedure = Regex.Match(batch, @"CREATE PROCEDURE \[?(\w+)\]?(.*?)\sAS\s(.*)", RegexOptions.Singleline);

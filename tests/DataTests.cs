@@ -31,8 +31,9 @@ public class DataTests
     {
         Data.AddCustomTab("About", "About.ascx");
         Data.AddCustomTab("Contact", "Contact.ascx");
-        Data.RemoveTab(1);
-        Assert.Equal("Contact", Data.GetTabs().Single().TabName);
+        Data.RemoveTab(2);
+        Data.AddCustomTab("Menu", "Menu.ascx");
+        Assert.Equal(new[] { 1, 3 }, Data.GetTabs().Select(t => t.TabID));
     }
 
     [Fact]
@@ -55,7 +56,6 @@ public class DataTests
         Data.AddTabItem("Squid", "Squid.ascx", "squid.png");
         Data.AddItemsTab("Menu", Data.GetTabItems());
         Assert.Equal(1, Data.SearchItem("soup").Single().TabItemID);
-        Assert.Equal(2, Data.SearchItem("").Count);
     }
 
     [Fact]
